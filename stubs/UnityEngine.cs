@@ -112,7 +112,7 @@ namespace UnityEngine
         }
 
         /// <summary>An active copy in the scene: fields copied, arrays copied, and references into
-        /// the original pointed at the copy.</summary>
+        /// the original pointed at the copy; its behaviours get Awake at once, Start in the next frame.</summary>
         public static Object Instantiate(Object original)
         {
             var map = new Dictionary<Object, Object>();
@@ -130,6 +130,11 @@ namespace UnityEngine
                             if (a.GetValue(i) is Object e && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
                         f.SetValue(c, a);
                     }
+            foreach (var b in map.Values.OfType<MonoBehaviour>().Where(b => b.gameObject.activeInHierarchy))
+            {
+                b.awoken = true;
+                Engine.Send(b, "Awake");
+            }
             return copy;
         }
 
