@@ -82,6 +82,7 @@ public static class Scenes
             var ai = enemy.AddComponent<playerAI>();
             ai.waypoint = new Transform[3];
             ai.patrolSpeed = 0.05f;
+            ai.Bullets = 10;
             ai.PosGo = posGo.transform;
             ai.playerLayer = 1 << player.layer | 1 << cover.layer;
             ai.muzleFlash = muzzleFlash;

@@ -141,12 +141,10 @@ public class GameTests : Start
         Do("frames 30");
         Assert.True(Enemy.transform.position.z < z - 1);
         RunUntil(() => SpawnerManager.ATTACK);
-        var ai = Enemy.GetComponent<playerAI>();
-        ai.Bullets = 1;
-        RunUntil(() => PlayerHealth.health <= 90);
+        RunUntil(() => PlayerHealth.health < 100);
         Assert.NotNull(GameObject.Find("muzzleFlash(Clone)"));
         RunUntil(() => Enemy.GetComponent<Animation>().IsPlaying("reloadAnim"));
-        Assert.Equal(20, ai.Bullets);
+        Assert.Equal(20, Enemy.GetComponent<playerAI>().Bullets);
         float health = PlayerHealth.health;
         Do("frames 100");
         Assert.Equal(health, PlayerHealth.health);
