@@ -423,8 +423,10 @@ namespace UnityEngine
         public static void LoadLevel(string name) => Engine.pendingLevel = name;
         public static void OpenURL(string url) => Engine.Log("OpenURL " + url);
 
+        /// <summary>Like the engine, writes the PlayerPrefs on quitting.</summary>
         public static void Quit()
         {
+            PlayerPrefs.Save();
             Engine.quit = true;
             Engine.Log("Quit");
         }
