@@ -25,7 +25,6 @@ public static class Scenes
         var walker = Character("menuPlayer", "enemyPat1", new Vector3(-4, 0, 5));
         var menuPlayer = walker.AddComponent<MenuPlayerAI>();
         menuPlayer.waypoint = new Transform[3];
-        menuPlayer.patrolSpeed = 0.05f;
         menuPlayer.pauseDuration = 1;
         menuPlayer.idleAnim = Clip(walker, "idle");
         menuPlayer.walkAnim = Clip(walker, "walk");
@@ -81,7 +80,7 @@ public static class Scenes
             posGo.transform.localPosition = new Vector3(0, 1.5f, 0.5f);
             var ai = enemy.AddComponent<playerAI>();
             ai.waypoint = new Transform[3];
-            ai.patrolSpeed = 0.05f;
+            ai.RunSpeed = 6;
             ai.Bullets = 10;
             ai.PosGo = posGo.transform;
             ai.playerLayer = 1 << player.layer | 1 << cover.layer;

@@ -558,6 +558,8 @@ namespace UnityEngine
     {
         public static float Asin(float f) => MathF.Asin(f);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+        public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public struct Vector2

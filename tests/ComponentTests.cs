@@ -21,6 +21,7 @@ public class ComponentTests : Start
     {
         var walker = GameObject.Find("menuPlayer");
         var xs = Track(walker, 900);
+        Assert.Equal(3 / 60f, xs.Zip(xs.Skip(1), (a, b) => System.Math.Abs(b - a)).Max(), 3);
         int last = xs.FindIndex(x => x > 3.5f), first = xs.FindIndex(last, x => x < -3.5f);
         Assert.True(last > 0 && first > last && xs.Skip(first).Max() > -3);
         Assert.Equal(xs[last], xs[last + 55]);

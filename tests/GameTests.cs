@@ -139,7 +139,7 @@ public class GameTests : Start
         EnterGame();
         float z = Enemy.transform.position.z;
         Do("frames 30");
-        Assert.True(Enemy.transform.position.z < z - 1);
+        Assert.InRange(z - Enemy.transform.position.z, 1.4f, 1.5f);
         RunUntil(() => SpawnerManager.ATTACK);
         RunUntil(() => PlayerHealth.health < 100);
         Assert.NotNull(GameObject.Find("muzzleFlash(Clone)"));
@@ -151,6 +151,18 @@ public class GameTests : Start
         RunUntil(() => PlayerHealth.health < health);
         Do("touch 590 660", "frames 120");
         Assert.Equal(health - 5, PlayerHealth.health);
+    }
+
+    [Fact]
+    public void EnemyPastTheEndOfItsPathWithLoopOffStillAttacks()
+    {
+        EnterGame();
+        Enemy.GetComponent<playerAI>().loop = false;
+        Do("touch 590 660", "frames 400");
+        Assert.True(Enemy.transform.position.x > 2.5f);
+        SpawnerManager.ATTACK = true;
+        Do("touch 590 660");
+        RunUntil(() => PlayerHealth.health < 100);
     }
 
     [Fact]

@@ -44,13 +44,17 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J2_StageTwoOpensAboveLevelOne()
+    public void J2_StageTwoOpensAboveLevelOneAndStageOneKeepsItOpen()
     {
         PlayerPrefs.SetInt("LEVEL", 2);
         Do("click 600 350");
         Assert.Equal(2, GUI.list.Count(l => l.StartsWith("texture lockImage")));
         Do("click 600 450");
         Assert.Contains("LoadLevel 2", Engine.log);
+        Assert.Equal(2, PlayerPrefs.GetInt("LEVEL"));
+        Host.Start(prefs);
+        EnterGame();
+        Assert.Equal("LoadLevel 2", Engine.log.Last(l => l.StartsWith("LoadLevel")));
         Assert.Equal(2, PlayerPrefs.GetInt("LEVEL"));
     }
 

@@ -214,9 +214,10 @@ public class MainMenu : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
             loading = true;
-            // LEVEL holds the chosen stage; the game scene at build index 2 reads it, and loading
-            // switches OnGUI to the loading screen.
-            PlayerPrefs.SetInt("LEVEL", 1);
+            // LEVEL holds the highest stage chosen or unlocked, so choosing stage 1 keeps later
+            // stages open; the game scene at build index 2 reads it, and loading switches OnGUI to
+            // the loading screen.
+            PlayerPrefs.SetInt("LEVEL", Mathf.Max(1, PlayerPrefs.GetInt("LEVEL", 1)));
             PlayerPrefs.Save();
             Application.LoadLevel(2);
         }
@@ -235,7 +236,7 @@ public class MainMenu : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
                 loading = true;
-                PlayerPrefs.SetInt("LEVEL", 2);
+                PlayerPrefs.SetInt("LEVEL", Mathf.Max(2, PlayerPrefs.GetInt("LEVEL", 1)));
                 PlayerPrefs.Save();
                 Application.LoadLevel(2);
             }

@@ -128,9 +128,8 @@ public class MenuPlayerAI : MonoBehaviour
             animation.Play(walkAnim.name);
             var look = Quaternion.LookRotation(target - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, look, Time.deltaTime * dampingLook);
-            // Only the vertical part is scaled by deltaTime, so horizontal movement is patrolSpeed
-            // units per frame.
-            collisionFlags = character.Move(moveDirection.normalized * patrolSpeed + new Vector3(0, verticalSpeed, 0) * Time.deltaTime);
+            // patrolSpeed is in units per second.
+            collisionFlags = character.Move((moveDirection.normalized * patrolSpeed + new Vector3(0, verticalSpeed, 0)) * Time.deltaTime);
 
         }
     }

@@ -153,6 +153,8 @@ public class playerAI : MonoBehaviour {
 			
 			
 			closestIndex = findClosestPoint();
+			// Patrol may have left the index one past either end of the path.
+			currentWaypoint = Mathf.Clamp(currentWaypoint, 0, waypoint.Length - 1);
 			// Shoots only when at the waypoint closest to the player; otherwise steps along the
 			// waypoints toward it.
 			if (currentWaypoint == closestIndex)
@@ -269,7 +271,7 @@ public class playerAI : MonoBehaviour {
 			Quaternion rotation = Quaternion.LookRotation(p - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * dampingLook);
 			
-			collisionFlags = character.Move(relativePos.normalized * patrolSpeed + new Vector3(0, verticalSpeed, 0) * Time.deltaTime);
+			collisionFlags = character.Move((relativePos.normalized * patrolSpeed + new Vector3(0, verticalSpeed, 0)) * Time.deltaTime);
 			
 		}
 		

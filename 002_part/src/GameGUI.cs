@@ -293,6 +293,7 @@ public class GameGUI : UnityEngine.MonoBehaviour
             this.audio.PlayOneShot(this.clickSound);
             UnityEngine.Application.LoadLevel("GameScene");
             SpawnerManager.GAMEOVER = false;
+            GameManager.gameOver = false;
             GameManager.pause = false;
             SpawnerManager.GAME_PAUSED = false;
             // Health is static and would carry over the scene reload, so replay sets it back to
