@@ -169,10 +169,9 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public virtual void  mapHUD()
     {
-        float healthFillX = 0;
         // Fill width scales with health. With h = 1080 and health 50, the bar width is 378 and the
         // fill is 0.5 × 378 / 1.12 ≈ 168.8.
-        healthFillX = PlayerHealth.health / 100f * this.btnHealthWidth / 1.12f;
+        float healthFillX = PlayerHealth.health / 100f * this.btnHealthWidth / 1.12f;
         // Below 15 health, the fill uses the clockFR texture in place of clockFG.
         if (PlayerHealth.health >= 15)
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.h * 0.05f, this.btnHealthY + this.btnHealthY * 0.30f, healthFillX, this.btnHealthHeight - this.btnHealthHeight * 1.70f), this.clockFG);
@@ -182,7 +181,7 @@ public class GameGUI : UnityEngine.MonoBehaviour
         // labelStyle is shared with the cleared dialog, which sets 0.06w. Because mapHUD runs
         // first in each OnGUI pass, the HUD size is set back to 0.03w every time.
         this.labelStyle.fontSize = (int)(0.03f * this.w);
-        UnityEngine.GUI.Label(new UnityEngine.Rect(0.05f * this.w, (float)0 * (float)this.h, 0.1f * this.w, 0.1f * this.h), "KILLED: " + SpawnerManager.ENEMIES_KILLED + "/" + SpawnerManager.ENEMIES_TO_BEKILLED, this.labelStyle);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0.05f * this.w, 0f * this.h, 0.1f * this.w, 0.1f * this.h), "KILLED: " + SpawnerManager.ENEMIES_KILLED + "/" + SpawnerManager.ENEMIES_TO_BEKILLED, this.labelStyle);
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0.7f * this.w, 0.05f * this.h, 0.25f * this.w, 0.15f * this.h), this.bulletTex);
         UnityEngine.GUI.Label(new UnityEngine.Rect(0.82f * this.w, 0.15f * this.h, 0.1f * this.w, 0.1f * this.h), "" + this.gun.clipSize + "/" + this.gun.currentRounds);
         UnityEngine.GUI.DrawTexture(this.fireButtonRect, this.fireButtonTex);
@@ -348,15 +347,10 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public virtual void  DestroyAllEnemies()
     {
-        UnityEngine.GameObject[] enemies = null;
         // Only objects tagged "ragdol" are removed. If none exist, the loop does nothing.
-        enemies = UnityEngine.GameObject.FindGameObjectsWithTag("ragdol");
-        UnityEngine.GameObject enemy;
-        int j = 0;
-        UnityEngine.GameObject[] enemyList = enemies;
-        for (int count = enemyList.Length; j < count; j++)
+        UnityEngine.GameObject[] enemies = UnityEngine.GameObject.FindGameObjectsWithTag("ragdol");
+        foreach (UnityEngine.GameObject enemy in enemies)
         {
-            enemy = enemyList[j];
             UnityEngine.Object.Destroy(enemy);
         }
     }

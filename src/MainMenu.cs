@@ -275,8 +275,7 @@ public class MainMenu : MonoBehaviour
     {
         GUI.DrawTexture(new Rect(0f, 0f, w, h), LoadingTex);
         // Font size works out to 0, which leaves the style to use its default size.
-        float tempHeight = 0f * w;
-        MainGUI.fontSize = (int)tempHeight;
+        MainGUI.fontSize = (int)(0f * w);
         MainGUI.normal.textColor = Color.white;
         GUI.Label(new Rect(0.5f * w - 0.5f * w * 0.5f, 0.5f * h - 0.3f * w * 0.5f, 0.5f * w, 0.3f * w), "Loading...", MainGUI);
     }

@@ -358,7 +358,7 @@ public class playerAI : MonoBehaviour {
 			else{	
 				
 				dead = true;
-				GameObject d = Instantiate(ragdoll, transform.position, transform.rotation) as GameObject;
+				Instantiate(ragdoll, transform.position, transform.rotation);
 				// Deactivating stops Update at once; the object itself is destroyed 4 seconds
 				// later.
 				gameObject.SetActive(false);
@@ -370,7 +370,7 @@ public class playerAI : MonoBehaviour {
 
 	void PlaceRagdoll()
 	{
-	GameObject d = Instantiate(ragdoll, transform.position, transform.rotation) as GameObject;
+	Instantiate(ragdoll, transform.position, transform.rotation);
 	}
 	void OnDestroy()
 	{
