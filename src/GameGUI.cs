@@ -69,13 +69,13 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public UnityEngine.Texture pauseTitle;
 
-    private float btnHealthX;
+    private float healthBarX;
 
-    private float btnHealthY;
+    private float healthBarY;
 
-    private float btnHealthWidth;
+    private float healthBarWidth;
 
-    private float btnHealthHeight;
+    private float healthBarHeight;
 
     public UnityEngine.Texture clockBG;
 
@@ -89,7 +89,7 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public UnityEngine.AudioClip clickSound;
 
-    private bool adBool;
+    private bool showAd;
 
     public UnityEngine.GameObject admobAdShow;
 
@@ -104,7 +104,7 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public virtual void  Start()
     {
-        this.adBool = true;
+        this.showAd = true;
         this.w = UnityEngine.Screen.width;
         this.h = UnityEngine.Screen.height;
         this.fireButtonTex = UnityEngine.Resources.Load("btnFire") as UnityEngine.Texture;
@@ -125,10 +125,10 @@ public class GameGUI : UnityEngine.MonoBehaviour
         this.walkButton = new TouchScreenVal(this.walkBtnRect);
         this.coverButton = new TouchScreenVal(this.coverBtnRect);
         // The health bar is sized and placed from screen height only, including its x and width.
-        this.btnHealthWidth = this.h * 0.35f;
-        this.btnHealthHeight = this.h * 0.043f;
-        this.btnHealthX = this.h * 0.02f;
-        this.btnHealthY = this.h * 0.12f;
+        this.healthBarWidth = this.h * 0.35f;
+        this.healthBarHeight = this.h * 0.043f;
+        this.healthBarX = this.h * 0.02f;
+        this.healthBarY = this.h * 0.12f;
         // If SOUND has never been saved, the default of 1 leaves audio on.
         if (UnityEngine.PlayerPrefs.GetInt("SOUND", 1) == 0)
             UnityEngine.AudioListener.pause = true;
@@ -171,13 +171,13 @@ public class GameGUI : UnityEngine.MonoBehaviour
     {
         // Fill width scales with health. With h = 1080 and health 50, the bar width is 378 and the
         // fill is 0.5 × 378 / 1.12 ≈ 168.8.
-        float healthFillX = PlayerHealth.health / 100f * this.btnHealthWidth / 1.12f;
+        float healthFillX = PlayerHealth.health / 100f * this.healthBarWidth / 1.12f;
         // Below 15 health, the fill uses the clockFR texture in place of clockFG.
         if (PlayerHealth.health >= 15)
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.h * 0.05f, this.btnHealthY + this.btnHealthY * 0.30f, healthFillX, this.btnHealthHeight - this.btnHealthHeight * 1.70f), this.clockFG);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.h * 0.05f, this.healthBarY + this.healthBarY * 0.30f, healthFillX, this.healthBarHeight - this.healthBarHeight * 1.70f), this.clockFG);
         else
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.h * 0.05f, this.btnHealthY + this.btnHealthY * 0.30f, healthFillX, this.btnHealthHeight - this.btnHealthHeight * 1.70f), this.clockFR);
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.btnHealthX, this.btnHealthY, this.btnHealthWidth, this.btnHealthHeight), this.clockBG);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.h * 0.05f, this.healthBarY + this.healthBarY * 0.30f, healthFillX, this.healthBarHeight - this.healthBarHeight * 1.70f), this.clockFR);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.healthBarX, this.healthBarY, this.healthBarWidth, this.healthBarHeight), this.clockBG);
         // labelStyle is shared with the cleared dialog, which sets 0.06w. Because mapHUD runs
         // first in each OnGUI pass, the HUD size is set back to 0.03w every time.
         this.labelStyle.fontSize = (int)(0.03f * this.w);
@@ -190,17 +190,17 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
     public virtual void  showLevelClearedDialog()
     {
-        if (this.adBool)
+        if (this.showAd)
         {
             if (UnityEngine.Advertisements.Advertisement.IsReady())
                 UnityEngine.Advertisements.Advertisement.Show();
             else
                 UnityEngine.Object.Instantiate(this.admobAdShow);
-            this.adBool = false;
+            this.showAd = false;
         }
         this.labelStyle.fontSize = (int)(0.06f * this.w);
-        // The ad runs once per cleared dialog. OnGUI runs several times a frame, so without adBool
-        // Show would be called again on every pass; adBool goes back to true only when OK is
+        // The ad runs once per cleared dialog. OnGUI runs several times a frame, so without showAd
+        // Show would be called again on every pass; showAd goes back to true only when OK is
         // pressed.
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0.5f * this.w - 0.5f * this.w * 0.5f, 0.5f * this.h - 0.5f * this.h * 0.5f, 0.5f * this.w, 0.5f * this.h), this.waveDialog);
         if (SpawnerManager.WAVE < 10)
@@ -236,7 +236,7 @@ public class GameGUI : UnityEngine.MonoBehaviour
             {
                 this.ResetData();
             }
-            this.adBool = true;
+            this.showAd = true;
         }
     }
 
@@ -266,13 +266,13 @@ public class GameGUI : UnityEngine.MonoBehaviour
             SoldierController.dead = true;
             // GameManager.gameOver is set 0.6 seconds later, not at once.
             this.Invoke("StopGame", 0.6f);
-            if (this.adBool)
+            if (this.showAd)
             {
                 if (Heyzap.HZInterstitialAd.IsAvailable())
                     Heyzap.HZInterstitialAd.show();
                 else
                     UnityEngine.Advertisements.Advertisement.Show();
-                this.adBool = false;
+                this.showAd = false;
             }
         }
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0.5f * this.w - 0.7f * this.w * 0.5f, 0.5f * this.h - 0.7f * this.h * 0.5f, 0.7f * this.w, 0.7f * this.h), this.gameDialog);
