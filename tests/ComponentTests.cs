@@ -17,7 +17,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J11_MenuCharacterPausesAtEachPointAndTurnsAtBothEnds()
+    public void MenuCharacterPausesAtEachPointAndTurnsAtBothEnds()
     {
         var walker = GameObject.Find("menuPlayer");
         var xs = Track(walker, 900);
@@ -34,7 +34,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J12_DinosaurIdlesAtEachPointAndWrapsToTheFirst()
+    public void DinosaurIdlesAtEachPointAndWrapsToTheFirst()
     {
         var dino = GameObject.Find("dino");
         var nav = dino.GetComponent<NavMeshAgent>();
@@ -53,7 +53,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J13_TouchCameraPansPinchesAndTurnsWithoutAFirstFrameJump()
+    public void TouchCameraPansPinchesAndTurnsWithoutAFirstFrameJump()
     {
         var camera = GameObject.Find("Camera");
         Do("drag 600 300 to 700 300 11");
@@ -67,7 +67,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J14_SoundClipsByNameFirstOfARepeatedNameUnknownIsNull()
+    public void SoundClipsByNameFirstOfARepeatedNameUnknownIsNull()
     {
         EnterGame();
         var clips = GameObject.Find("GameSoundManager").GetComponent<GameSoundManager>().clips;
@@ -77,7 +77,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J15_ColliderPairIgnoredFromStart()
+    public void ColliderPairIgnoredFromStart()
     {
         Engine.Load(2);
         var player = GameObject.Find("Player").GetComponent<Collider>();
@@ -88,7 +88,7 @@ public class ComponentTests : Start
     }
 
     [Fact]
-    public void J16_AdObjectsRequestTheirAdOnceAtStart()
+    public void AdObjectsRequestTheirAdOnceAtStart()
     {
         EnterGame();
         var gui = GameObject.Find("GameGUI").GetComponent<GameGUI>();

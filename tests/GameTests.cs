@@ -12,7 +12,7 @@ public class GameTests : Start
     }
 
     [Fact]
-    public void J6_HudAndItsButtons()
+    public void HudAndItsButtons()
     {
         EnterGame();
         foreach (var item in new[] { "texture clockFG (36, 112.3, 225,", "label \"KILLED: 0/1\"", "label \"30/30\"", "texture btnFire", "texture btnAim", "texture walk", "texture coverOff" })
@@ -42,7 +42,7 @@ public class GameTests : Start
     }
 
     [Fact]
-    public void J7_ClearedWaveDialogThenNextWave()
+    public void ClearedWaveDialogThenNextWave()
     {
         EnterGame();
         RunUntil(() => SpawnerManager.ATTACK);
@@ -86,7 +86,7 @@ public class GameTests : Start
     }
 
     [Fact]
-    public void J8_GameOverThenReplayAndMenuStartNewGames()
+    public void GameOverThenReplayAndMenuStartNewGames()
     {
         EnterGame();
         Do("frames 200");
@@ -115,7 +115,7 @@ public class GameTests : Start
     }
 
     [Fact]
-    public void J9_PauseResumeRestartMenu()
+    public void PauseResumeRestartMenu()
     {
         EnterGame();
         Do("key Escape");
@@ -134,7 +134,7 @@ public class GameTests : Start
     }
 
     [Fact]
-    public void J10_EnemyPatrolsAttacksReloadsAndHoldsFireBehindCover()
+    public void EnemyPatrolsAttacksReloadsAndHoldsFireBehindCover()
     {
         EnterGame();
         float z = Enemy.transform.position.z;

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : Start
 {
     [Fact]
-    public void J1_TitleMenuAndSoundToggleSaved()
+    public void TitleMenuAndSoundToggleSaved()
     {
         Do("frames 1");
         Assert.Equal(1, Logged("AdsManager.ShowBannnerAtBottom"));
@@ -27,7 +27,7 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J2_StageOneLoadsTheGameStageTwoLockedAtLevelOne()
+    public void StageOneLoadsTheGameStageTwoLockedAtLevelOne()
     {
         Do("click 600 350");
         Assert.Equal(4, GUI.list.Where(l => l.StartsWith("texture story-box_part")).Distinct().Count());
@@ -44,7 +44,7 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J2_StageTwoOpensAboveLevelOneAndStageOneKeepsItOpen()
+    public void StageTwoOpensAboveLevelOneAndStageOneKeepsItOpen()
     {
         PlayerPrefs.SetInt("LEVEL", 2);
         Do("click 600 350");
@@ -74,7 +74,7 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J3_HelpThenClickSpawnsTheInterstitialForTwoSeconds()
+    public void HelpThenClickSpawnsTheInterstitialForTwoSeconds()
     {
         Do("click 380 540");
         Assert.True(Shows("texture HelpTex (0, 0, 1280, 720)"));
@@ -87,7 +87,7 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J4_QuitDialogNoClosesYesQuits()
+    public void QuitDialogNoClosesYesQuits()
     {
         Do("key Escape");
         Assert.True(Shows("texture quitDialog"));
@@ -101,7 +101,7 @@ public class MenuTests : Start
     }
 
     [Fact]
-    public void J5_ShareAndStoreLinks()
+    public void ShareAndStoreLinks()
     {
         Do("click 570 540", "click 200 540", "click 150 300", "click 950 300");
         Assert.Contains(Engine.log, l => l.StartsWith("Share \"") && l.EndsWith("\" \"3D Game\" \"Best Shooting Game\""));
